@@ -1,0 +1,136 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace telmeren.Math.IsoBars
+{
+    public class Isobar
+    {
+        #region Constructors
+        public Isobar(IsobarPoint first, IEnumerable<IsobarPoint>[][] vgrid, IEnumerable<IsobarPoint>[][] hgrid, bool isClosed)
+        {
+            s_Value(first.Value);
+            s_IsClosed(isClosed);
+            s_Points(GetRest(first, vgrid, hgrid).ToArray());
+        }
+
+        private IEnumerable<IsobarPoint> GetRest(IsobarPoint first, IEnumerable<IsobarPoint>[][] vgrid, IEnumerable<IsobarPoint>[][] hgrid)
+        {
+            IsobarPoint ip = first;
+            while (ip != null)
+            {
+                yield return ip;
+                ip.Parent = this;
+                ip = ip.FindNext(vgrid, hgrid);
+            }
+        }
+        #endregion
+
+        #region Properties
+        public IsobarPoint[] Points
+        {
+            get { return _Points; }
+        }
+        private void s_Points(IsobarPoint[] value)
+        {
+            _Points = value;
+        }
+        public int Value
+        {
+            get { return _Value; }
+        }
+        private void s_Value(int value)
+        {
+            _Value = value;
+        }
+        public bool IsClosed
+        {
+            get { return _IsClosed; }
+        }
+        private void s_IsClosed(bool value)
+        {
+            _IsClosed = value;
+        }
+        #endregion
+
+        #region Methods
+        public static List<Isobar> CreateIsobars(double[,] data)
+        {
+            IEnumerable<IsobarPoint>[][] hgrid, vgrid;
+            return CreateIsobars(Convert.ToArray(data), out hgrid, out vgrid).ToList();
+        }
+        public static IEnumerable<Isobar> CreateIsobars(double[][] data, out IEnumerable<IsobarPoint>[][] hgrid, out IEnumerable<IsobarPoint>[][] vgrid)
+        {
+            if (data == null)
+            {
+                hgrid = vgrid = null;
+                return null;
+            }
+
+            hgrid = new IEnumerable<IsobarPoint>[data.Length][];
+            vgrid = new IEnumerable<IsobarPoint>[data.Length - 1][];
+
+            for (int i = 0; i < data.Length; i++)
+            {
+                if (i != data.Length - 1)
+                    vgrid[i] = new IEnumerable<IsobarPoint>[data[i].Length];
+                hgrid[i] = new IEnumerable<IsobarPoint>[data[i].Length - 1];
+
+                for (int j = 0; j < data[i].Length; j++)
+                {
+                    double zero = data[i][j];
+                    if (i != 0)
+                    {
+                        vgrid[i - 1][j] =
+                            (from iso in Enumerable.Range(System.Math.Min((int)zero, (int)data[i - 1][j]) + 1, System.Math.Abs((int)data[i - 1][j] - (int)zero))
+                            select new IsobarPoint()
+                            {
+                                Value = iso,
+                                Coordinate = new Coordinate(i, j),
+                                Direction = zero < data[i - 1][j] ? IsobarDirection.North : IsobarDirection.South
+                            }).ToList();
+                    }
+                    if (j < data[i].Length - 1)
+                    {
+                        hgrid[i][j] =
+                            (from iso in Enumerable.Range(System.Math.Min((int)zero, (int)data[i][j + 1]) + 1, System.Math.Abs((int)data[i][j + 1] - (int)zero))
+                            select new IsobarPoint()
+                            {
+                                Value = iso,
+                                Coordinate = new Coordinate(i, j),
+                                Direction = zero < data[i][j + 1] ? IsobarDirection.East : IsobarDirection.West
+                            }).ToList();
+                    }
+                }
+            }
+            return Elipses(vgrid, hgrid);
+        }
+
+        private static IEnumerable<Isobar> Elipses(IEnumerable<IsobarPoint>[][] vgrid, IEnumerable<IsobarPoint>[][] hgrid)
+        {
+            for (int i = 0; i < vgrid.Length; i++)
+            {
+                for (int j = 0; j < vgrid[i].Length; j++)
+                {
+                    if (vgrid[i][j] != null)
+                        foreach (IsobarPoint ip in vgrid[i][j].Where(c => c.Direction == IsobarDirection.South))
+                            yield return new Isobar(ip, vgrid, hgrid, false);
+                }
+            }
+            for (int i = 0; i < hgrid.Length; i++)
+            {
+                for (int j = 0; j < hgrid[i].Length; j++)
+                {
+                    if (hgrid[i][j] != null)
+                        foreach (IsobarPoint ip in hgrid[i][j].Where(c => c.Direction == IsobarDirection.West))
+                            yield return new Isobar(ip, vgrid, hgrid, false);
+                }
+            }
+        }
+        #endregion
+
+        private IsobarPoint[] _Points;
+        private int _Value;
+        private bool _IsClosed;
+    }
+}

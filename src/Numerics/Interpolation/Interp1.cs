@@ -1,0 +1,121 @@
+using System;
+
+namespace telmeren.Math.Numerics.Interpolation
+{
+    /// <summary>
+    /// Linear interpolator
+    /// </summary>
+    public class Interp1
+    {
+        private Samples x;
+
+        /// <summary>
+        /// Construct an interpolator
+        /// </summary>
+        /// <param name="x">domain values</param>
+        /// <param name="y">range values</param>
+        public Interp1(double[] x, double[] y)
+        {
+            if (x.Length != y.Length) throw new Exception("Number of domain and range values must be equal.");
+            if (y.Length < 2) throw new Exception("At least two samples must be specified.");
+
+            this.x = new Samples(x, y);
+        }
+
+        /// <summary>
+        /// Construct an interpolator
+        /// </summary>
+        /// <param name="x">domain values</param>
+        /// <param name="y">range values</param>
+        public Interp1(Vector x, Vector y)
+        {
+
+        }
+
+        /// <summary>
+        /// Construct an interpolator
+        /// </summary>
+        /// <param name="S">samples</param>
+        public Interp1(Samples S)
+        {
+            this.x = S;
+        }
+
+        /// <summary>
+        /// Interpolation methods
+        /// </summary>
+        public enum InterpolationMethod
+        {
+            nearest,
+            linear,
+            cubic,
+            spline
+        }
+
+        /// <summary>
+        /// Interpolate the function at some level
+        /// </summary>
+        /// <param name="xi">x values to interpolate at</param>
+        public double Evaluate(double xi, InterpolationMethod Method = InterpolationMethod.linear)
+        {
+            double yi = 0;
+
+            switch (Method)
+            {
+                case InterpolationMethod.nearest:
+                    yi = getValueByNearest(xi);
+                    break;
+
+                case InterpolationMethod.cubic:
+                    throw new NotSupportedException();
+
+                case InterpolationMethod.spline:
+                    throw new NotSupportedException();
+
+                case InterpolationMethod.linear:
+                default:
+                    yi = getValueByLinear(xi);
+                    break;
+            }
+
+            return yi;
+        }
+
+        /// <summary>
+        /// Interpolate the function at some level
+        /// </summary>
+        /// <param name="xi">x values to interpolate at</param>
+        public double[] Evaluate(double[] xi, InterpolationMethod Method = InterpolationMethod.linear)
+        {
+            double[] yi = new double[xi.Length];
+            for (int i = 0; i < xi.Length; i++)
+            {
+                yi[i] = Evaluate(xi[i], Method);
+            }
+
+            return yi;
+        }
+
+        private double getValueByNearest(double xi)
+        {
+            int index = x.Locate(xi);
+
+            if (System.Math.Abs(xi - x[index].x) <= System.Math.Abs(xi - x[index + 1].x))
+                return x[index].y;
+            else
+                return x[index + 1].y;
+        }
+
+        private double getValueByLinear(double xi)
+        {
+            // bounded data checking
+            if (xi <= this.x[0].x) return this.x[0].y;
+            if (xi >= this.x[this.x.Count - 1].x) return this.x[this.x.Count - 1].y;
+
+            int index = x.Locate(xi);
+
+            return LinearInterpolation.getValue(
+                xi, this.x[index].x, this.x[index + 1].x, this.x[index].y, this.x[index + 1].y);
+        }
+    }
+}
