@@ -366,7 +366,9 @@ namespace telmeren.Math
                 return;
             }
 
-            loadCentroid(new PointF((float)(m10 / m00), (float)(m01 / m00)));
+            xc = m10 / m00;
+            yc = m01 / m00;
+            loadCentroid(new PointF((float)xc, (float)yc));
 
             // Calculate different terms of the Orientation equation
             double upq1 = (m20 / m00 - xc * xc);
@@ -377,8 +379,8 @@ namespace telmeren.Math
             double upq6 = System.Math.Sqrt(upq2 * upq2 + upq5 * upq5);
 
             loadLength((float)System.Math.Sqrt((upq4 + upq6) * 0.5));
-            loadWidth((float)System.Math.Sqrt((upq5 + upq6) * 0.5));
-            loadOrientation(57.295647f * (float)System.Math.Atan(2 * upq2 / System.Math.Abs(upq1 - upq3)) / 2);
+            loadWidth((float)System.Math.Sqrt((upq4 - upq6) * 0.5));
+            loadOrientation(57.295647f * (float)System.Math.Atan2(upq2, upq5) / 2);
         }
 
         private void returnInformation()
@@ -637,17 +639,17 @@ namespace telmeren.Math.Numerics
             int j;
             for (k = 0; k < mn; k++)
             {
+                for (i = 0; i < nx; i++)
+                {
+                    X[k][i] /= mL[k][k];
+                }
+
                 for (j = k + 1; j < mn; j++)
                 {
                     for (i = 0; i < nx; i++)
                     {
                         X[j][i] -= X[k][i] * mL[j][k];
                     }
-                }
-
-                for (i = 0; i < nx; i++)
-                {
-                    X[k][i] /= mL[k][k];
                 }
             }
 

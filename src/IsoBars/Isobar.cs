@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Drawing;
 
 namespace telmeren.Math.IsoBars
 {
@@ -87,6 +88,7 @@ namespace telmeren.Math.IsoBars
                             {
                                 Value = iso,
                                 Coordinate = new Coordinate(i, j),
+                                Location = new PointF((float)LinearInterpolation.getValue(iso, data[i - 1][j], zero, i - 1, i), j),
                                 Direction = zero < data[i - 1][j] ? IsobarDirection.North : IsobarDirection.South
                             }).ToList();
                     }
@@ -98,6 +100,7 @@ namespace telmeren.Math.IsoBars
                             {
                                 Value = iso,
                                 Coordinate = new Coordinate(i, j),
+                                Location = new PointF(i, (float)LinearInterpolation.getValue(iso, zero, data[i][j + 1], j, j + 1)),
                                 Direction = zero < data[i][j + 1] ? IsobarDirection.East : IsobarDirection.West
                             }).ToList();
                     }
@@ -108,12 +111,13 @@ namespace telmeren.Math.IsoBars
 
         private static IEnumerable<Isobar> Elipses(IEnumerable<IsobarPoint>[][] vgrid, IEnumerable<IsobarPoint>[][] hgrid)
         {
+            // Open isobars first, each from where it enters through the grid's border.
             for (int i = 0; i < vgrid.Length; i++)
             {
                 for (int j = 0; j < vgrid[i].Length; j++)
                 {
                     if (vgrid[i][j] != null)
-                        foreach (IsobarPoint ip in vgrid[i][j].Where(c => c.Direction == IsobarDirection.South))
+                        foreach (IsobarPoint ip in vgrid[i][j].Where(c => j == 0 && c.Direction == IsobarDirection.North || j == vgrid[i].Length - 1 && c.Direction == IsobarDirection.South))
                             yield return new Isobar(ip, vgrid, hgrid, false);
                 }
             }
@@ -122,10 +126,14 @@ namespace telmeren.Math.IsoBars
                 for (int j = 0; j < hgrid[i].Length; j++)
                 {
                     if (hgrid[i][j] != null)
-                        foreach (IsobarPoint ip in hgrid[i][j].Where(c => c.Direction == IsobarDirection.West))
+                        foreach (IsobarPoint ip in hgrid[i][j].Where(c => i == 0 && c.Direction == IsobarDirection.East || i == hgrid.Length - 1 && c.Direction == IsobarDirection.West))
                             yield return new Isobar(ip, vgrid, hgrid, false);
                 }
             }
+            // The points left unclaimed lie on closed rings.
+            foreach (IsobarPoint ip in vgrid.Concat(hgrid).SelectMany(row => row).Where(c => c != null).SelectMany(c => c))
+                if (ip.Parent == null)
+                    yield return new Isobar(ip, vgrid, hgrid, true);
         }
         #endregion
 

@@ -43,50 +43,38 @@ namespace telmeren.Math.IsoBars
             {
                 case IsobarDirection.East:
                     {
-                        if (Coordinate.Y == vgrid[0].Length - 1)
+                        if (Coordinate.X == hgrid.Length - 1)
                             return null;
-                        all = vgrid[Coordinate.X][Coordinate.Y + 1].Where(c => c.Direction == IsobarDirection.West);
-                        if (Coordinate.Y < hgrid[Coordinate.X].Length)
-                        {
-                            if (Coordinate.X < hgrid.Length)
-                                all = all.Concat(hgrid[Coordinate.X + 1][Coordinate.Y].Where(c => c.Direction == IsobarDirection.North));
-                            all = all.Concat(hgrid[Coordinate.X][Coordinate.Y].Where(c => c.Direction == IsobarDirection.South));
-                        }
+                        all = hgrid[Coordinate.X + 1][Coordinate.Y].Where(c => c.Direction == IsobarDirection.East);
+                        all = all.Concat(vgrid[Coordinate.X][Coordinate.Y + 1].Where(c => c.Direction == IsobarDirection.North));
+                        all = all.Concat(vgrid[Coordinate.X][Coordinate.Y].Where(c => c.Direction == IsobarDirection.South));
                     }
                     break;
                 case IsobarDirection.West:
                     {
-                        if (Coordinate.Y == 0)
+                        if (Coordinate.X == 0)
                             return null;
-                        all = vgrid[Coordinate.X][Coordinate.Y - 1].Where(c => c.Direction == IsobarDirection.East);
-                        if (Coordinate.X < hgrid.Length)
-                            all = all.Concat(hgrid[Coordinate.X + 1][Coordinate.Y - 1].Where(c => c.Direction == IsobarDirection.North));
-                        all = all.Concat(hgrid[Coordinate.X][Coordinate.Y - 1].Where(c => c.Direction == IsobarDirection.South));
+                        all = hgrid[Coordinate.X - 1][Coordinate.Y].Where(c => c.Direction == IsobarDirection.West);
+                        all = all.Concat(vgrid[Coordinate.X - 1][Coordinate.Y + 1].Where(c => c.Direction == IsobarDirection.North));
+                        all = all.Concat(vgrid[Coordinate.X - 1][Coordinate.Y].Where(c => c.Direction == IsobarDirection.South));
                     }
                     break;
                 case IsobarDirection.North:
                     {
-                        if (Coordinate.X == 0)
+                        if (Coordinate.Y == vgrid[0].Length - 1)
                             return null;
-                        all = hgrid[Coordinate.X - 1][Coordinate.Y].Where(c => c.Direction == IsobarDirection.East);
-                        if (Coordinate.X > 0)
-                        {
-                            all = all.Concat(vgrid[Coordinate.X - 1][Coordinate.Y].Where(c => c.Direction == IsobarDirection.South));
-                            if (Coordinate.Y < vgrid[Coordinate.X - 1].Length + 1)
-                                all = all.Concat(vgrid[Coordinate.X - 1][Coordinate.Y + 1].Where(c => c.Direction == IsobarDirection.North));
-                        }
+                        all = vgrid[Coordinate.X - 1][Coordinate.Y + 1].Where(c => c.Direction == IsobarDirection.North);
+                        all = all.Concat(hgrid[Coordinate.X][Coordinate.Y].Where(c => c.Direction == IsobarDirection.East));
+                        all = all.Concat(hgrid[Coordinate.X - 1][Coordinate.Y].Where(c => c.Direction == IsobarDirection.West));
                     }
                     break;
                 case IsobarDirection.South:
                     {
-                        if (Coordinate.X == hgrid.Length - 1)
+                        if (Coordinate.Y == 0)
                             return null;
-                        all = hgrid[Coordinate.X + 1][Coordinate.Y].Where(c => c.Direction == IsobarDirection.West);
-                        if (Coordinate.X < vgrid.Length)
-                        {
-                            all = all.Concat(vgrid[Coordinate.X][Coordinate.Y + 1].Where(c => c.Direction == IsobarDirection.East)).Concat(
-                            vgrid[Coordinate.X][Coordinate.Y].Where(c => c.Direction == IsobarDirection.North));
-                        }
+                        all = vgrid[Coordinate.X - 1][Coordinate.Y - 1].Where(c => c.Direction == IsobarDirection.South);
+                        all = all.Concat(hgrid[Coordinate.X][Coordinate.Y - 1].Where(c => c.Direction == IsobarDirection.East));
+                        all = all.Concat(hgrid[Coordinate.X - 1][Coordinate.Y - 1].Where(c => c.Direction == IsobarDirection.West));
                     }
                     break;
             }

@@ -166,7 +166,6 @@ namespace telmeren.Math.Geometry.D3
             x = X;
             y = Y;
             z = Z;
-            Normalize();
         }
         public Vector(Vector V)
             : this(V.X, V.Y, V.Z) { }

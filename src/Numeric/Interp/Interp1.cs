@@ -32,7 +32,7 @@ namespace telmeren.Math.Numeric.Interp {
         /// </summary>
         /// <param name="x">x values</param>
         /// <param name="y">y values</param>
-        public Interp1(Math.Numerics.Vector x, Math.Numerics.Vector y) {
+        public Interp1(Math.Numerics.Vector x, Math.Numerics.Vector y) : this(x.ToArray(), y.ToArray()) {
         }
 
         /// <summary>
@@ -88,7 +88,7 @@ namespace telmeren.Math.Numeric.Interp {
 
         private double EvaluateNearest(double xi) {
 
-            Int32 j = samples.Locate(xi);
+            Int32 j = System.Math.Min(System.Math.Max(samples.Locate(xi), 0), samples.Count - 2);
             if (xi - samples[j].x <= samples[j + 1].x - xi) {
                 return samples[j].y;
             } else {

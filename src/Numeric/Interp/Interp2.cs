@@ -86,6 +86,10 @@ namespace telmeren.Math.Numeric.Interp {
         public double getValue(double xi, double yi) {
             int i = 0;
             int j = 0;
+            if (LimitToSampleData) {
+                xi = System.Math.Min(System.Math.Max(xi, XMin), XMax);
+                yi = System.Math.Min(System.Math.Max(yi, YMin), YMax);
+            }
             if (xi >= XMin && xi <= XMax) {
                 i = (int)((xi - XMin) / dx);
             }
@@ -112,8 +116,8 @@ namespace telmeren.Math.Numeric.Interp {
 
 
 
-            if (xi % dx == 0) {
-                if (yi % dy == 0) {
+            if (xi == X[j, i]) {
+                if (yi == Y[j, i]) {
                     return Z[j, i];
                 }
                 else {
@@ -121,7 +125,7 @@ namespace telmeren.Math.Numeric.Interp {
                 }
             }
             else {
-                if (yi % dy == 0) {
+                if (yi == Y[j, i]) {
                     return LinearInterpolation.getValue(xi, X[j, i], X[j, i + 1], Z[j, i], Z[j, i + 1]);
                 }
                 else {

@@ -28,6 +28,7 @@ namespace telmeren.Math.Numerics.Interpolation
         /// <param name="x">domain values</param>
         /// <param name="y">range values</param>
         public Interp1(Vector x, Vector y)
+            : this(x.ToArray(), y.ToArray())
         {
 
         }
@@ -98,7 +99,7 @@ namespace telmeren.Math.Numerics.Interpolation
 
         private double getValueByNearest(double xi)
         {
-            int index = x.Locate(xi);
+            int index = System.Math.Min(System.Math.Max(x.Locate(xi), 0), x.Count - 2);
 
             if (System.Math.Abs(xi - x[index].x) <= System.Math.Abs(xi - x[index + 1].x))
                 return x[index].y;

@@ -77,13 +77,14 @@ namespace telmeren.Math.Numerics.Interpolation
 		{
 			System.Text.StringBuilder _Builder = new System.Text.StringBuilder();
 
-			for (int i = 0; i < mCoefficients.Length; i++)
+			int last = mCoefficients.Length - 1;
+			while (last >= 0 && mCoefficients[last] == 0)
 			{
-				if (mCoefficients[i] == 0)
-				{
-					break;
-				}
+				last--;
+			}
 
+			for (int i = 0; i <= last; i++)
+			{
 				_Builder.Append(mCoefficients[i].ToString() + ";");
 			}
 
