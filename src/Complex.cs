@@ -48,7 +48,7 @@ namespace telmeren.Math
         /// <summary>
         /// Returns phase of complex number
         /// </summary>
-        public double Phase => System.Math.Atan(Im / Re);
+        public double Phase => System.Math.Atan2(Im, Re);
 
         /// <summary>
         /// Returns squared magnitude of complex number

@@ -1,7 +1,8 @@
 /*
  * Compares an image with a template at matching positions. Apply subtracts each array's own mean
  * and averages the products of the two deviations over the image's element count, which gives
- * their population covariance. The constructor keeps both arrays by reference. The mean-subtracted
+ * their population covariance, and divides that by both population standard deviations to give
+ * their normalized correlation. The constructor keeps both arrays by reference. The mean-subtracted
  * copies become available through ImageNormalize and TemplateNormalize only after Apply runs;
  * until then those properties return null.
  */
@@ -89,8 +90,8 @@ public class CrossCorrelation
         double ret = 0;
         var muI = Average(Image); // Average of image
         var muT = Average(Template); // Average of template
-        Std(Image); // Sigma of image
-        Std(Template); // Sigma of template
+        var sigmaI = Std(Image); // Sigma of image
+        var sigmaT = Std(Template); // Sigma of template
 
         // Both buffers take Image's dimensions and are replaced on every call to Apply.
         SetImageNormalize(new double[Image.GetLength(0), Image.GetLength(1)]);
@@ -106,9 +107,10 @@ public class CrossCorrelation
             }
 
         // Example: image {1,2},{3,4} has mean 2.5 and template {2,4},{6,8} has mean 5. Their
-        // deviation products are 4.5, 0.5, 0.5 and 4.5, which sum to 10, so the result is 10 / 4 =
-        // 2.5. An empty image gives 0 / 0, which is NaN.
-        return ret / (Image.GetLength(0) * Image.GetLength(1));
+        // deviation products are 4.5, 0.5, 0.5 and 4.5, which sum to 10, and their sigmas are
+        // sqrt(1.25) and sqrt(5), so the result is 10 / 4 / 2.5 = 1. An empty image gives 0 / 0,
+        // which is NaN.
+        return ret / (Image.GetLength(0) * Image.GetLength(1)) / (sigmaI * sigmaT);
     }
 
     /// <summary>

@@ -67,9 +67,10 @@ namespace telmeren.Math
         /// </summary>
         public bool IsOverlapping(DoubleRange range)
         {
-            // True when at least one end of the given range lies within this one. For this range 0
-            // to 10, the range 8 to 15 overlaps because 8 is inside.
-            return this.IsInside(range.Min) || this.IsInside(range.Max);
+            // True when at least one end of the given range lies within this one, or when the given
+            // range holds this one. For this range 0 to 10, the range 8 to 15 overlaps because 8 is
+            // inside, and the range -5 to 15 overlaps because it holds this one.
+            return this.IsInside(range.Min) || this.IsInside(range.Max) || range.IsInside(this);
         }
     }
 }

@@ -39,7 +39,7 @@ namespace telmeren.Math
         }
         public bool IsOverlapping(IntRange range)
         {
-            return IsInside(range._Min) || IsInside(range._Max);
+            return IsInside(range._Min) || IsInside(range._Max) || range.IsInside(this);
         }
         private int _Min, _Max;
     }

@@ -247,9 +247,9 @@ namespace telmeren.Math
         private static double[] AddSamplePoints(double[] values, int interval)
         {
             double[] newX = new double[((values.Length - 1) * (interval + 1)) + 1];
-            double step = (values[1] - values[0]) / (interval + 1);
             for (int i = 0; i < values.Length - 1; i++)
             {
+                double step = (values[i + 1] - values[i]) / (interval + 1);
                 for (int j = 0; j <= interval; j++)
                 {
                     newX[(i * (interval + 1)) + j] = values[i] + (j * step);
@@ -379,7 +379,7 @@ namespace telmeren.Math
             double upq6 = System.Math.Sqrt(upq2 * upq2 + upq5 * upq5);
 
             loadLength((float)System.Math.Sqrt((upq4 + upq6) * 0.5));
-            loadWidth((float)System.Math.Sqrt((upq4 - upq6) * 0.5));
+            loadWidth((float)System.Math.Sqrt(System.Math.Max(upq4 - upq6, 0) * 0.5));
             loadOrientation(57.295647f * (float)System.Math.Atan2(upq2, upq5) / 2);
         }
 
@@ -519,6 +519,10 @@ namespace telmeren.Math
                     (System.Math.Abs(value - mCircularBuffer[(mCounter - 1 + mWindow) % mWindow]) > 5000))
                 {
                     mCounter = (mCounter - 1 + mWindow) % mWindow;
+                    if (!mInitialized)
+                    {
+                        mSum -= mCircularBuffer[mCounter];
+                    }
                 }
             }
             else if (mCounter > 2)

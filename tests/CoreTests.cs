@@ -22,6 +22,9 @@ namespace telmeren.Math.Tests
             Assert.Equal(5, b.Magnitude, 12);
             Assert.Equal(25, b.SquaredMagnitude, 12);
             Assert.Equal(System.Math.PI / 4, new Complex(1, 1).Phase, 12);
+            Assert.Equal(System.Math.PI, new Complex(-1, 0).Phase, 12);
+            Assert.Equal(-3 * System.Math.PI / 4, new Complex(-1, -1).Phase, 12);
+            Assert.Equal(-System.Math.PI / 2, new Complex(0, -2).Phase, 12);
             Assert.Equal("1-2j", new Complex(1, -2).ToString());
             Assert.Equal("3+4j", b.ToString());
         }
@@ -39,13 +42,17 @@ namespace telmeren.Math.Tests
         }
 
         [Fact]
-        public void CrossCorrelationGivesCovarianceAndNormalizedCopies()
+        public void CrossCorrelationGivesCorrelationAndNormalizedCopies()
         {
-            var cc = new CrossCorrelation(new double[,] { { 1, 2 }, { 3, 4 } }, new double[,] { { 2, 4 }, { 6, 8 } });
+            var image = new double[,] { { 1, 2 }, { 3, 4 } };
+            var cc = new CrossCorrelation(image, new double[,] { { 2, 4 }, { 6, 8 } });
             Assert.Null(cc.ImageNormalize);
-            Assert.Equal(2.5, cc.Apply(), 12);
+            Assert.Equal(1, cc.Apply(), 6);
             Assert.Equal(new double[,] { { -1.5, -0.5 }, { 0.5, 1.5 } }, cc.ImageNormalize);
             Assert.Equal(new double[,] { { -3, -1 }, { 1, 3 } }, cc.TemplateNormalize);
+            Assert.Equal(-1, new CrossCorrelation(image, new double[,] { { 8, 6 }, { 4, 2 } }).Apply(), 6);
+            Assert.Equal(0.191943, new CrossCorrelation(new double[,] { { 1, 3 }, { 5, 7 }, { 2, 2 } },
+                new double[,] { { 2, 1 }, { 4, 3 }, { 0, 6 } }).Apply(), 6);
         }
 
         [Fact]
@@ -68,6 +75,7 @@ namespace telmeren.Math.Tests
             Assert.False(d.IsInside(new DoubleRange(3, 7)));
             Assert.True(d.IsOverlapping(new DoubleRange(5, 9)));
             Assert.False(d.IsOverlapping(new DoubleRange(7, 9)));
+            Assert.True(d.IsOverlapping(new DoubleRange(0, 10)));
 
             var r = new IntRange(0, 10);
             Assert.Equal(10, r.Length);
@@ -77,6 +85,8 @@ namespace telmeren.Math.Tests
             Assert.False(r.IsInside(new IntRange(5, 11)));
             Assert.True(r.IsOverlapping(new IntRange(8, 15)));
             Assert.False(r.IsOverlapping(new IntRange(11, 15)));
+            Assert.True(new IntRange(3, 5).IsOverlapping(r));
+            Assert.False(new IntRange(3, 5).IsOverlapping(new IntRange(6, 8)));
         }
 
         [Fact]
@@ -100,6 +110,9 @@ namespace telmeren.Math.Tests
             var finer = MeshGrid.CreateNewGrid(grid, 1);
             Assert.Equal(new double[] { 1, 1.5, 2, 2.5, 3 }, Row(finer.X, 0));
             Assert.Equal(new double[] { 10, 15, 20 }, Column(finer.Y, 0));
+            var uneven = MeshGrid.CreateNewGrid(new MeshGrid(new double[] { 0, 1, 3 }, new double[] { 0, 2 }), 1);
+            Assert.Equal(new double[] { 0, 0.5, 1, 2, 3 }, Row(uneven.X, 0));
+            Assert.Equal(new double[] { 0, 1, 2 }, Column(uneven.Y, 0));
 
             var made = MeshGrid.CreateNewGrid(0, 0.4, 1, 0, 0.5, 1);
             Assert.Equal(new double[] { 0, 0.4, 0.8, 1 }, Row(made.X, 0));
@@ -123,6 +136,17 @@ namespace telmeren.Math.Tests
             Assert.Equal(0, diagonal.Width, 3);
             Assert.Equal(45, diagonal.Orientation, 3);
             Assert.Equal(-45, new Moments(new double[,] { { 0, 0, 1 }, { 0, 1, 0 }, { 1, 0, 0 } }).Orientation, 3);
+            var antiDiagonal = new double[12, 12];
+            var row = new double[9, 9];
+            for (int i = 0; i < 12; i++)
+                antiDiagonal[i, 11 - i] = 1;
+            for (int i = 0; i < 9; i++)
+                row[3, i] = 0.1;
+            var line = new Moments(antiDiagonal);
+            Assert.Equal(0, line.Width, 3);
+            Assert.Equal(-45, line.Orientation, 3);
+            Assert.Equal(0, new Moments(row).Width, 3);
+            Assert.Equal(0, new Moments(row).Orientation, 3);
 
             var corner = new double[4, 4];
             corner[3, 3] = 1;
@@ -167,6 +191,13 @@ namespace telmeren.Math.Tests
                 shorts.AddValue(100);
             Assert.Equal(2325, shorts.AddValue(9000));
             Assert.Equal(100, shorts.AddValue(100));
+
+            var filling = new MovingAverageShort(10);
+            for (int i = 0; i < 4; i++)
+                Assert.Equal(100, filling.AddValue(100));
+            Assert.Equal(1880, filling.AddValue(9000));
+            for (int i = 0; i < 12; i++)
+                Assert.Equal(100, filling.AddValue(100));
         }
 
         private static double[] Row(double[,] m, int row)

@@ -131,6 +131,8 @@ namespace telmeren.Math.Tests
             var p = new Polynomial(new double[] { 1, 2, 3 });
             Assert.Equal(17, p.Evaluate(2));
             Assert.Equal(17, new Polynomial("1;2;3").Evaluate(2));
+            Assert.Equal(5, new Polynomial("1;2;").Evaluate(2));
+            Assert.Equal("1;2", new Polynomial("1;2;").ToString());
             Assert.Equal("1;2;3", p.ToString());
             Assert.Equal("1;0;3", new Polynomial(new double[] { 1, 0, 3 }).ToString());
             Assert.Equal("0;1", new Polynomial(new double[] { 0, 1 }).ToString());

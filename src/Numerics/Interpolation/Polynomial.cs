@@ -34,7 +34,7 @@ namespace telmeren.Math.Numerics.Interpolation
 		public Polynomial(string coefficients)
 		{
 			// Allocate local memory
-			string[] _buf = coefficients.Split(';');
+			string[] _buf = coefficients.TrimEnd(';').Split(';');
 
 			// Create a local copy of coefficients 
 			mCoefficients = new double[_buf.Length];
