@@ -380,7 +380,7 @@ namespace telmeren.Math
 
             loadLength((float)System.Math.Sqrt((upq4 + upq6) * 0.5));
             loadWidth((float)System.Math.Sqrt(System.Math.Max(upq4 - upq6, 0) * 0.5));
-            loadOrientation(57.295647f * (float)System.Math.Atan2(upq2, upq5) / 2);
+            loadOrientation((float)(180 / System.Math.PI * System.Math.Atan2(upq2, upq5) / 2));
         }
 
         private void returnInformation()
@@ -551,7 +551,8 @@ namespace telmeren.Math
         {
             mCounter = 0;
             mSum = 0;
-            mInitialized = false; ;
+            mInitialized = false;
+            mSpikeControl = false;
         }
         #endregion
     }

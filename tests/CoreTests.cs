@@ -129,12 +129,13 @@ namespace telmeren.Math.Tests
             Assert.Equal(0, bar.Orientation, 3);
             Assert.Equal("3", bar.Information["Sum"]);
 
-            Assert.Equal(90, new Moments(new double[,] { { 0, 1, 0 }, { 0, 1, 0 }, { 0, 1, 0 } }).Orientation, 3);
+            Assert.Equal(90, new Moments(new double[,] { { 0, 1, 0 }, { 0, 1, 0 }, { 0, 1, 0 } }).Orientation, 5);
 
             var diagonal = new Moments(new double[,] { { 1, 0, 0 }, { 0, 1, 0 }, { 0, 0, 1 } });
             Assert.Equal(1.1547, diagonal.Length, 3);
             Assert.Equal(0, diagonal.Width, 3);
-            Assert.Equal(45, diagonal.Orientation, 3);
+            Assert.Equal(45, diagonal.Orientation, 5);
+            Assert.Equal("45", diagonal.Information["Orientation"]);
             Assert.Equal(-45, new Moments(new double[,] { { 0, 0, 1 }, { 0, 1, 0 }, { 1, 0, 0 } }).Orientation, 3);
             var antiDiagonal = new double[12, 12];
             var row = new double[9, 9];
@@ -198,6 +199,16 @@ namespace telmeren.Math.Tests
             Assert.Equal(1880, filling.AddValue(9000));
             for (int i = 0; i < 12; i++)
                 Assert.Equal(100, filling.AddValue(100));
+
+            // After Clear the spike check starts afresh, as in a new instance.
+            var cleared = new MovingAverageShort(5);
+            var fresh = new MovingAverageShort(5);
+            foreach (short v in new short[] { 0, 0, 0, 0, 10000 })
+                cleared.AddValue(v);
+            cleared.Clear();
+            for (short v = 0; v <= 60; v += 10)
+                Assert.Equal(fresh.AddValue(v), cleared.AddValue(v));
+            Assert.Equal(fresh.Average, cleared.Average);
         }
 
         private static double[] Row(double[,] m, int row)

@@ -31,6 +31,11 @@ namespace telmeren.Math.Tests
 
             Assert.Equal(new[] { "open 1 x3", "open 2 x3", "open 3 x3" }, Summary(Create(new double[,] { { 3, 3, 3 }, { 2, 2, 2 }, { 1, 1, 1 }, { 0, 0, 0 } })));
             Assert.Equal(new[] { "open 1 x4", "open 2 x4", "open 3 x4" }, Summary(Create(new double[,] { { 0, 0, 0, 0 }, { 1, 1, 1, 1 }, { 2, 2, 2, 2 }, { 3, 3, 3, 3 } })));
+
+            // Levels below zero: each level at the y where it lies between the row's ends.
+            (int, float)[] Levels(double[,] data) => Create(data).SelectMany(i => i.Points.Select(p => (i.Value, p.Location.Y))).Distinct().OrderBy(l => l).ToArray();
+            Assert.Equal(new[] { (0, 0.25f), (1, 0.75f) }, Levels(new double[,] { { -0.5, 1.5 }, { -0.5, 1.5 } }));
+            Assert.Equal(new[] { (-2, 0.25f), (-1, 0.75f) }, Levels(new double[,] { { -2.5, -0.5 }, { -2.5, -0.5 } }));
         }
 
         [Fact]

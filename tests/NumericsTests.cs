@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using telmeren.Math.Exceptions;
 using telmeren.Math.Numerics;
 using telmeren.Math.Numerics.CurveFit;
@@ -178,10 +179,12 @@ namespace telmeren.Math.Tests
             Assert.Equal(0.5, a, 9);
             Assert.Equal(0.5, b, 9);
 
-            LinearFit.GoodnessOfFit(new double[] { 3, 5, 7, 9 }, new double[] { 3, 5, 7, 9.5 }, out double sse, out double rsquare, out double rmsError);
-            Assert.Equal(0.25, sse, 12);
-            Assert.Equal(1.1625, rsquare, 12);
-            Assert.Equal(0.25, rmsError, 12);
+            // The goodness of the fitted line, at the same x.
+            var fitted = new double[] { 0, 1, 2 }.Select(x => a * x + b).ToArray();
+            LinearFit.GoodnessOfFit(new double[] { 0, 2, 1 }, fitted, out double sse, out double rsquare, out double rmsError);
+            Assert.Equal(1.5, sse, 12);
+            Assert.Equal(0.25, rsquare, 12);
+            Assert.Equal(System.Math.Sqrt(0.5), rmsError, 12);
         }
     }
 }

@@ -83,7 +83,7 @@ namespace telmeren.Math.IsoBars
                     if (i != 0)
                     {
                         vgrid[i - 1][j] =
-                            (from iso in Enumerable.Range(System.Math.Min((int)zero, (int)data[i - 1][j]) + 1, System.Math.Abs((int)data[i - 1][j] - (int)zero))
+                            (from iso in Enumerable.Range(System.Math.Min((int)System.Math.Floor(zero), (int)System.Math.Floor(data[i - 1][j])) + 1, System.Math.Abs((int)System.Math.Floor(data[i - 1][j]) - (int)System.Math.Floor(zero)))
                             select new IsobarPoint()
                             {
                                 Value = iso,
@@ -95,7 +95,7 @@ namespace telmeren.Math.IsoBars
                     if (j < data[i].Length - 1)
                     {
                         hgrid[i][j] =
-                            (from iso in Enumerable.Range(System.Math.Min((int)zero, (int)data[i][j + 1]) + 1, System.Math.Abs((int)data[i][j + 1] - (int)zero))
+                            (from iso in Enumerable.Range(System.Math.Min((int)System.Math.Floor(zero), (int)System.Math.Floor(data[i][j + 1])) + 1, System.Math.Abs((int)System.Math.Floor(data[i][j + 1]) - (int)System.Math.Floor(zero)))
                             select new IsobarPoint()
                             {
                                 Value = iso,
