@@ -124,6 +124,7 @@ namespace telmeren.Math.Tests
             Assert.Equal(0, interp.getValue(0.5, -1.5), 12);
             Assert.Equal(16.5, new OtherInterp.Interp2(new MeshGrid(grid, grid), z).getValue(2, 2), 12);
             Assert.Throws<RankException>(() => new OtherInterp.Interp2(grid, new double[] { 1, 2 }, z));
+            Assert.Equal(6.5, new OtherInterp.Interp2(new double[] { 0, 1, 2 }, new double[] { 0, 1 }, Z).getValue(1.5, 0.5), 12);
         }
 
         [Fact]

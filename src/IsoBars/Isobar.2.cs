@@ -5,7 +5,7 @@ namespace telmeren.Math.IsoBars
 {
     public partial class Isobar
     {
-        private IEnumerable<IsobarPoint> Points(IsobarPoint start, double tolerance, bool clockwise)
+        private IEnumerable<IsobarPoint> GetPoints(IsobarPoint start, double tolerance, bool clockwise)
         {
             start.Parent = this;
             yield return start;

@@ -5,7 +5,7 @@ using System.Drawing;
 
 namespace telmeren.Math.IsoBars
 {
-    public class Isobar
+    public partial class Isobar
     {
         #region Constructors
         public Isobar(IsobarPoint first, IEnumerable<IsobarPoint>[][] vgrid, IEnumerable<IsobarPoint>[][] hgrid, bool isClosed)

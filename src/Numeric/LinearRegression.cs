@@ -58,7 +58,7 @@ namespace telmeren.Math.Numeric
                     double noExplainedSum = squaredSums - SumProd;
 
                     coefD = SumProd / squaredSums;
-                    coefC = System.Math.Sqrt(coefD);
+                    coefC = System.Math.Sign(b) * System.Math.Sqrt(coefD);
                     if (sampleCount > (long)2) {
                         stdError = System.Math.Sqrt(noExplainedSum / (double)(sampleCount - (long)2));
                     } else {

@@ -82,7 +82,7 @@ namespace telmeren.Math.Numerics
 							sumSqrY = this._sumYY - this._sumY * this._sumY / _N,
 							sumResidSqrD = sumSqrY - resid;
 					this.coefD = resid / sumSqrY;
-					this.coefC = System.Math.Sqrt(coefD);
+					this.coefC = System.Math.Sign(this.b) * System.Math.Sqrt(coefD);
 					if (_N > 2)
 					{
 						this.stdError = System.Math.Sqrt(sumResidSqrD / (_N - 2));

@@ -110,6 +110,8 @@ namespace telmeren.Math.Geometry.D2
 
         public static bool operator ==(Vector U, Vector V)
         {
+            if ((object)U == null || (object)V == null)
+                return (object)U == (object)V;
             return ((double)U.X == (double)V.X) && ((double)U.Y == (double)V.Y);
         }
 
@@ -120,7 +122,7 @@ namespace telmeren.Math.Geometry.D2
 
         public override bool Equals(object obj)
         {
-            return this == (Vector)obj;
+            return this == (obj as Vector);
         }
         public override int GetHashCode()
         {

@@ -93,6 +93,8 @@ namespace telmeren.Math.Geometry.D3
         #region Operators
         public static bool operator ==(Plane P, Plane Q)
         {
+            if ((object)P == null || (object)Q == null)
+                return (object)P == (object)Q;
             return P.Normal == Q.Normal && P.Offset == Q.Offset;
         }
         public static bool operator !=(Plane P, Plane Q)
@@ -101,7 +103,7 @@ namespace telmeren.Math.Geometry.D3
         }
         public override bool Equals(object obj)
         {
-            return this == (Plane)obj;
+            return this == (obj as Plane);
         }
         public override int GetHashCode()
         {

@@ -83,8 +83,8 @@ namespace telmeren.Math.Geometry.D3
 
         public static bool operator ==(Point U, Point V)
         {
-            if ((object)V == null)
-                return (object)U == null;
+            if ((object)U == null || (object)V == null)
+                return (object)U == (object)V;
 
             return ((U.X == V.X) && (U.Y == V.Y) && (U.Z == V.Z));
         }
@@ -99,7 +99,7 @@ namespace telmeren.Math.Geometry.D3
             if (obj == null)
                 return (object)this == null;
 
-            return this == (Point)obj;
+            return this == (obj as Point);
         }
         public override int GetHashCode()
         {
@@ -258,6 +258,9 @@ namespace telmeren.Math.Geometry.D3
 
         public static bool operator ==(Vector U, Vector V)
         {
+            if ((object)U == null || (object)V == null)
+                return (object)U == (object)V;
+
             return ((U.X == V.X) && (U.Y == V.Y) && (U.Z == V.Z));
         }
 
@@ -268,7 +271,7 @@ namespace telmeren.Math.Geometry.D3
 
         public override bool Equals(object obj)
         {
-            return this == (Vector)obj;
+            return this == (obj as Vector);
         }
         public override int GetHashCode()
         {

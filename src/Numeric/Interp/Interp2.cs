@@ -21,7 +21,7 @@ namespace telmeren.Math.Numeric.Interp {
         /// <param name="y">y values</param>
         /// <param name="z">z values</param>
         public Interp2(double[] x, double[] y, double[,] z) {
-            if (x.Length != y.Length) {
+            if (z.GetLength(0) != y.Length || z.GetLength(1) != x.Length) {
                 throw new System.RankException();
             }
 
