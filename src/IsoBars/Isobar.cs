@@ -79,37 +79,37 @@ namespace telmeren.Math.IsoBars
 
                 for (int j = 0; j < data[i].Length; j++)
                 {
-                    double zero = data[i][j];
+                    double current = data[i][j];
                     if (i != 0)
                     {
                         vgrid[i - 1][j] =
-                            (from iso in Enumerable.Range(System.Math.Min((int)System.Math.Floor(zero), (int)System.Math.Floor(data[i - 1][j])) + 1, System.Math.Abs((int)System.Math.Floor(data[i - 1][j]) - (int)System.Math.Floor(zero)))
+                            (from iso in Enumerable.Range(System.Math.Min((int)System.Math.Floor(current), (int)System.Math.Floor(data[i - 1][j])) + 1, System.Math.Abs((int)System.Math.Floor(data[i - 1][j]) - (int)System.Math.Floor(current)))
                             select new IsobarPoint()
                             {
                                 Value = iso,
                                 Coordinate = new Coordinate(i, j),
-                                Location = new PointF((float)LinearInterpolation.getValue(iso, data[i - 1][j], zero, i - 1, i), j),
-                                Direction = zero < data[i - 1][j] ? IsobarDirection.North : IsobarDirection.South
+                                Location = new PointF((float)LinearInterpolation.getValue(iso, data[i - 1][j], current, i - 1, i), j),
+                                Direction = current < data[i - 1][j] ? IsobarDirection.North : IsobarDirection.South
                             }).ToList();
                     }
                     if (j < data[i].Length - 1)
                     {
                         hgrid[i][j] =
-                            (from iso in Enumerable.Range(System.Math.Min((int)System.Math.Floor(zero), (int)System.Math.Floor(data[i][j + 1])) + 1, System.Math.Abs((int)System.Math.Floor(data[i][j + 1]) - (int)System.Math.Floor(zero)))
+                            (from iso in Enumerable.Range(System.Math.Min((int)System.Math.Floor(current), (int)System.Math.Floor(data[i][j + 1])) + 1, System.Math.Abs((int)System.Math.Floor(data[i][j + 1]) - (int)System.Math.Floor(current)))
                             select new IsobarPoint()
                             {
                                 Value = iso,
                                 Coordinate = new Coordinate(i, j),
-                                Location = new PointF(i, (float)LinearInterpolation.getValue(iso, zero, data[i][j + 1], j, j + 1)),
-                                Direction = zero < data[i][j + 1] ? IsobarDirection.East : IsobarDirection.West
+                                Location = new PointF(i, (float)LinearInterpolation.getValue(iso, current, data[i][j + 1], j, j + 1)),
+                                Direction = current < data[i][j + 1] ? IsobarDirection.East : IsobarDirection.West
                             }).ToList();
                     }
                 }
             }
-            return Elipses(vgrid, hgrid);
+            return CollectIsobars(vgrid, hgrid);
         }
 
-        private static IEnumerable<Isobar> Elipses(IEnumerable<IsobarPoint>[][] vgrid, IEnumerable<IsobarPoint>[][] hgrid)
+        private static IEnumerable<Isobar> CollectIsobars(IEnumerable<IsobarPoint>[][] vgrid, IEnumerable<IsobarPoint>[][] hgrid)
         {
             // Open isobars first, each from where it enters through the grid's border.
             for (int i = 0; i < vgrid.Length; i++)
