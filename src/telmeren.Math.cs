@@ -207,9 +207,9 @@ namespace telmeren.Math
                 x[i] = grid.X[0, i];
             }
             double[] y = new double[grid.Y.GetLength(0)];
-            for ((int i3, int l) = (0, y.Length); i3 < l; i3++)
+            for (i = 0; i < y.Length; i++)
             {
-                y[i3] = grid.Y[i3, 0];
+                y[i] = grid.Y[i, 0];
             }
             double[] newX = AddSamplePoints(x, samplePoints);
             double[] newY = AddSamplePoints(y, samplePoints);
@@ -229,15 +229,15 @@ namespace telmeren.Math
         public static MeshGrid CreateNewGrid(double Xmin, double Xdelta, double Xmax, double Ymin, double Ydelta, double Ymax)
         {
             double[] x = new double[(int)(System.Math.Ceiling(System.Math.Max(Xmax - Xmin, 0) / Xdelta) + 1)];
-            for ((int i, int l) = (0, x.Length); i < l; i++)
+            for (int i = 0; i < x.Length; i++)
             {
                 x[i] = Xmin + (i * Xdelta);
             }
             x[x.Length - 1] = Xmax;
             double[] y = new double[(int)(System.Math.Ceiling(System.Math.Max(Ymax - Ymin, 0) / Ydelta) + 1)];
-            for ((int i2, int l2) = (0, y.Length); i2 < l2; i2++)
+            for (int i = 0; i < y.Length; i++)
             {
-                y[i2] = Ymin + (i2 * Ydelta);
+                y[i] = Ymin + (i * Ydelta);
             }
             y[y.Length - 1] = Ymax;
             return new MeshGrid(x, y);
@@ -275,9 +275,9 @@ namespace telmeren.Math
         public Moments(double[,] values)
         {
             mValues = values;
-            locSums();
-            locBodyProperties();
-            returnInformation();
+            calculateSums();
+            calculateBodyProperties();
+            fillInformation();
 
         }
 
@@ -333,25 +333,25 @@ namespace telmeren.Math
             this.Information = value;
         }
 
-        private void locSums()
+        private void calculateSums()
         {
             // calculates moments
             int rows = mValues.GetLength(0);
             int cols = mValues.GetLength(1);
 
-            for (int j1 = 0; j1 < rows; j1++)
-                for (int k = 0; k < cols; k++)
+            for (int y = 0; y < rows; y++)
+                for (int x = 0; x < cols; x++)
                 {
-                    m10 += mValues[j1, k] * k;
-                    m01 += mValues[j1, k] * j1;
-                    m20 += mValues[j1, k] * k * k;
-                    m02 += mValues[j1, k] * j1 * j1;
-                    m11 += mValues[j1, k] * k * j1;
-                    m00 += mValues[j1, k];
+                    m10 += mValues[y, x] * x;
+                    m01 += mValues[y, x] * y;
+                    m20 += mValues[y, x] * x * x;
+                    m02 += mValues[y, x] * y * y;
+                    m11 += mValues[y, x] * x * y;
+                    m00 += mValues[y, x];
                 }
         }
 
-        private void locBodyProperties()
+        private void calculateBodyProperties()
         {
             // calculates centroid, orientation and length and width
             double xc = mValues.GetLength(1) / 2f;
@@ -383,7 +383,7 @@ namespace telmeren.Math
             loadOrientation((float)(180 / System.Math.PI * System.Math.Atan2(upq2, upq5) / 2));
         }
 
-        private void returnInformation()
+        private void fillInformation()
         {
             this.loadInformation(new Dictionary<string, string>());
             Information.Add("Sum", m00.ToString());
