@@ -565,12 +565,12 @@ namespace telmeren.Math.Numerics
     {
         private double[][] mL;
         private int mn;
-        private bool misspd;
+        private bool mIsSPD;
 
         public CholeskyDecomposition(Matrix Arg)
         {
             int i, k;
-            double sum, valueToSquareRoot;
+            double sum, dot;
             int j;
 
             double[][] A = Arg.Array;
@@ -582,7 +582,7 @@ namespace telmeren.Math.Numerics
                 mL[index] = new double[mn];
             }
 
-            misspd = Arg.Cols == mn;
+            mIsSPD = Arg.Cols == mn;
 
             // Main loop.
             for (i = 0; i < mn; i++)
@@ -593,18 +593,18 @@ namespace telmeren.Math.Numerics
                 for (j = 0; j < i; j++)
                 {
                     double[] Lj = mL[j];
-                    valueToSquareRoot = 0.0;
+                    dot = 0.0;
 
                     for (k = 0; k < j; k++)
                     {
-                        valueToSquareRoot += Lj[k] * Li[k];
+                        dot += Lj[k] * Li[k];
                     }
-                    Li[j] = valueToSquareRoot = (A[i][j] - valueToSquareRoot) / mL[j][j];
-                    sum += valueToSquareRoot * valueToSquareRoot;
-                    misspd &= (A[j][i] == A[i][j]);   // Check symmetric part is symmetric
+                    Li[j] = dot = (A[i][j] - dot) / mL[j][j];
+                    sum += dot * dot;
+                    mIsSPD &= (A[j][i] == A[i][j]);   // Check symmetric part is symmetric
                 }
                 sum = A[i][i] - sum;
-                misspd &= (sum > 0.0);   // Check SPD part is SPD
+                mIsSPD &= (sum > 0.0);   // Check SPD part is SPD
                 mL[i][i] = System.Math.Sqrt(System.Math.Max(sum, 0.0));
 
                 // Upper triangular part.
@@ -616,7 +616,7 @@ namespace telmeren.Math.Numerics
         }
         public virtual bool SPD
         {
-            get => misspd;
+            get => mIsSPD;
         }
 
         public virtual Matrix GetL()
@@ -630,7 +630,7 @@ namespace telmeren.Math.Numerics
             {
                 throw new ArgumentException("Cholesky Matrix inner dimension disagreement.");
             }
-            if (!misspd)
+            if (!mIsSPD)
             {
                 throw new System.SystemException("Cholesky Matrix is not SPD.");
             }
@@ -749,7 +749,7 @@ namespace telmeren.Math.Numerics.CurveFit
 
                 SSregr = SSregr + System.Math.Pow(Fitted[i] - meanDataValue, 2);
             }
-            rmsError = System.Math.Sqrt(sse / (double)Data.Length);
+            rmsError = System.Math.Sqrt(sse / Data.Length);
             rsquare = SSregr / SStotal;
         }
     }
