@@ -25,11 +25,11 @@ namespace telmeren.Math
             // float, and magnitudes beyond the float range become infinity.
             if (input == null) return null;
 
-            var float_ret = new float[input.Length];
+            var result = new float[input.Length];
             for (var i = 0; i < input.Length; i++)
-                float_ret[i] = (float)input[i];
+                result[i] = (float)input[i];
 
-            return float_ret;
+            return result;
         }
 
         /// <summary>
@@ -41,12 +41,12 @@ namespace telmeren.Math
         {
             if (input == null) return null;
 
-            var float_ret = new float[input.GetLength(0), input.GetLength(1)];
+            var result = new float[input.GetLength(0), input.GetLength(1)];
             for (var i = 0; i < input.GetLength(0); i++)
                 for (var j = 0; j < input.GetLength(1); j++)
-                    float_ret[i, j] = (float)input[i, j];
+                    result[i, j] = (float)input[i, j];
 
-            return float_ret;
+            return result;
         }
 
         /// <summary>
@@ -59,12 +59,12 @@ namespace telmeren.Math
             // The second dimension comes from the first inner array, so {1,2,3},{4,5,6} becomes a
             // 2 by 3 matrix. A shorter later row throws IndexOutOfRangeException, and extra
             // elements in a longer row are dropped. An empty outer array throws on array[0].
-            var col = array.GetLength(0);
-            var row = array[0].GetLength(0);
-            var matrix = new double[col, row];
+            var rows = array.GetLength(0);
+            var cols = array[0].GetLength(0);
+            var matrix = new double[rows, cols];
 
-            for (var i = 0; i < col; i++)
-                for (var j = 0; j < row; j++)
+            for (var i = 0; i < rows; i++)
+                for (var j = 0; j < cols; j++)
                     matrix[i, j] = array[i][j];
 
             return matrix;
@@ -77,16 +77,16 @@ namespace telmeren.Math
         /// <returns>Returns the converted array</returns>
         public static double[][] ToArray(double[,] array)
         {
-            var col = array.GetLength(0);
-            var row = array.GetLength(1);
-            var matrix = new double[col][];
+            var rows = array.GetLength(0);
+            var cols = array.GetLength(1);
+            var matrix = new double[rows][];
 
-            for (var i = 0; i < col; i++)
+            for (var i = 0; i < rows; i++)
             {
                 // Each row gets its own new inner array, so editing one row of the result never
                 // changes another.
-                matrix[i] = new double[row];
-                for (var j = 0; j < row; j++)
+                matrix[i] = new double[cols];
+                for (var j = 0; j < cols; j++)
                     matrix[i][j] = array[i, j];
             }
 

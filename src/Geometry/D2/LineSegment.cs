@@ -149,22 +149,22 @@ namespace telmeren.Math.Geometry.D2
                     return null;
                 else //Colinear
                 {
-                    // mypos is the position of other's start relative to this segment, and
-                    // otherpos is the position of other's end.
-                    var mypos = GetPointPosition(other._start);
-                    var otherpos = GetPointPosition(other._end);
+                    // startPosition is the position of other's start relative to this segment,
+                    // and endPosition is the position of other's end.
+                    var startPosition = GetPointPosition(other._start);
+                    var endPosition = GetPointPosition(other._end);
 
                     // If both of other's endpoints fall on the same side outside this segment, the
                     // colinear segments cannot meet.
-                    if (mypos != LinePointPosition.On && otherpos == mypos) //No intersection
+                    if (startPosition != LinePointPosition.On && endPosition == startPosition) //No intersection
                         return null;
                     // Returns the shared start when other shares it and extends away before it.
-                    // For this segment from (0,0) to (4,0) and other from (0,0) to (-3,0), mypos
-                    // is On and otherpos is Start, so (0,0) is returned.
-                    if (_start == other._start && otherpos == LinePointPosition.Start || _start == other._end && mypos == LinePointPosition.Start)
+                    // For this segment from (0,0) to (4,0) and other from (0,0) to (-3,0),
+                    // startPosition is On and endPosition is Start, so (0,0) is returned.
+                    if (_start == other._start && endPosition == LinePointPosition.Start || _start == other._end && startPosition == LinePointPosition.Start)
                         return _start;
                     // In the same way, a shared end with other extending beyond it returns _end.
-                    if (_end == other._start && otherpos == LinePointPosition.End || _end == other._end && mypos == LinePointPosition.End)
+                    if (_end == other._start && endPosition == LinePointPosition.End || _end == other._end && startPosition == LinePointPosition.End)
                         return _end;
 
                     // Every other colinear arrangement reaches this exception, including segments
