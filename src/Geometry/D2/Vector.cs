@@ -33,14 +33,14 @@ namespace telmeren.Math.Geometry.D2
         {
             get
             {
-                return System.Math.Sqrt((double)LengthSquared);
+                return System.Math.Sqrt(LengthSquared);
             }
         }
         public double LengthSquared
         {
           get
           {
-            return (double)X * (double)X + (double)Y * (double)Y;
+            return X * X + Y * Y;
           }
         }
 
@@ -57,17 +57,17 @@ namespace telmeren.Math.Geometry.D2
                 Zero();
                 return;
             }
-            double length = 1 / Length;
-            x *= length;
-            y *= length;
+            double inverseLength = 1 / Length;
+            x *= inverseLength;
+            y *= inverseLength;
         }
         public double Dot(Vector U)
         {
-            return (double)X * (double)U.X + (double)Y * (double)U.Y;
+            return X * U.X + Y * U.Y;
         }
         public static double Dot(Vector U, Vector V)
         {
-            return (double)U.X * (double)V.X + (double)U.Y * (double)V.Y;
+            return U.X * V.X + U.Y * V.Y;
         }
         public double PerDot(Vector U)
         {
@@ -112,7 +112,7 @@ namespace telmeren.Math.Geometry.D2
         {
             if ((object)U == null || (object)V == null)
                 return (object)U == (object)V;
-            return ((double)U.X == (double)V.X) && ((double)U.Y == (double)V.Y);
+            return (U.X == V.X) && (U.Y == V.Y);
         }
 
         public static bool operator !=(Vector U, Vector V)

@@ -43,7 +43,6 @@ namespace telmeren.Math.Geometry.D3
                 return;
             }
 
-            double Ilength = 1 / Normal.Length();
             Normal.Normalize();
             s_Offset(-Normal.Dot(U));
         }

@@ -96,9 +96,6 @@ namespace telmeren.Math.Geometry.D3
 
         public override bool Equals(object obj)
         {
-            if (obj == null)
-                return (object)this == null;
-
             return this == (obj as Point);
         }
         public override int GetHashCode()
@@ -209,10 +206,10 @@ namespace telmeren.Math.Geometry.D3
                 Zero();
                 return;
             }
-            double length = 1 / Length();
-            x *= length;
-            y *= length;
-            z *= length;
+            double inverseLength = 1 / Length();
+            x *= inverseLength;
+            y *= inverseLength;
+            z *= inverseLength;
         }
         public double Dot(Vector U)
         {
