@@ -88,7 +88,7 @@ namespace telmeren.Math.Numeric.Interp {
 
         private double EvaluateNearest(double xi) {
 
-            Int32 j = System.Math.Min(System.Math.Max(samples.Locate(xi), 0), samples.Count - 2);
+            int j = System.Math.Min(System.Math.Max(samples.Locate(xi), 0), samples.Count - 2);
             if (xi - samples[j].x <= samples[j + 1].x - xi) {
                 return samples[j].y;
             } else {
@@ -107,7 +107,7 @@ namespace telmeren.Math.Numeric.Interp {
 
             int j = samples.Locate(xi);
 
-            return LinearInterpolation.getValue(xi, samples[j].x, samples[(j + 1)].x, samples[j].y, samples[(j + 1)].y);
+            return LinearInterpolation.getValue(xi, samples[j].x, samples[j + 1].x, samples[j].y, samples[j + 1].y);
         }
     }
 }

@@ -7,7 +7,7 @@ namespace telmeren.Math.Numerics.Interpolation
     /// </summary>
     public class Interp1
     {
-        private Samples x;
+        private Samples samples;
 
         /// <summary>
         /// Construct an interpolator
@@ -19,7 +19,7 @@ namespace telmeren.Math.Numerics.Interpolation
             if (x.Length != y.Length) throw new Exception("Number of domain and range values must be equal.");
             if (y.Length < 2) throw new Exception("At least two samples must be specified.");
 
-            this.x = new Samples(x, y);
+            this.samples = new Samples(x, y);
         }
 
         /// <summary>
@@ -39,7 +39,7 @@ namespace telmeren.Math.Numerics.Interpolation
         /// <param name="S">samples</param>
         public Interp1(Samples S)
         {
-            this.x = S;
+            this.samples = S;
         }
 
         /// <summary>
@@ -99,24 +99,24 @@ namespace telmeren.Math.Numerics.Interpolation
 
         private double getValueByNearest(double xi)
         {
-            int index = System.Math.Min(System.Math.Max(x.Locate(xi), 0), x.Count - 2);
+            int index = System.Math.Min(System.Math.Max(samples.Locate(xi), 0), samples.Count - 2);
 
-            if (System.Math.Abs(xi - x[index].x) <= System.Math.Abs(xi - x[index + 1].x))
-                return x[index].y;
+            if (System.Math.Abs(xi - samples[index].x) <= System.Math.Abs(xi - samples[index + 1].x))
+                return samples[index].y;
             else
-                return x[index + 1].y;
+                return samples[index + 1].y;
         }
 
         private double getValueByLinear(double xi)
         {
             // bounded data checking
-            if (xi <= this.x[0].x) return this.x[0].y;
-            if (xi >= this.x[this.x.Count - 1].x) return this.x[this.x.Count - 1].y;
+            if (xi <= this.samples[0].x) return this.samples[0].y;
+            if (xi >= this.samples[this.samples.Count - 1].x) return this.samples[this.samples.Count - 1].y;
 
-            int index = x.Locate(xi);
+            int index = samples.Locate(xi);
 
             return LinearInterpolation.getValue(
-                xi, this.x[index].x, this.x[index + 1].x, this.x[index].y, this.x[index + 1].y);
+                xi, this.samples[index].x, this.samples[index + 1].x, this.samples[index].y, this.samples[index + 1].y);
         }
     }
 }
