@@ -34,22 +34,6 @@ namespace telmeren.Math.Numerics.Interpolation
 		/// </summary>
 		double _hy;
 		/// <summary>
-		/// Define floored relative xi-value.
-		/// </summary>
-		int _fxiRel;
-		/// <summary>
-		/// Define floored relative yi-value.
-		/// </summary>
-		int _fyiRel;
-		/// <summary>
-		/// Define ceiling relative xi-value.
-		/// </summary>
-		int _cxiRel;
-		/// <summary>
-		/// Define ceiling relative yi-value.
-		/// </summary>
-		int _cyiRel;
-		/// <summary>
 		/// Define origin of x.
 		/// </summary>
 		double _xo;
