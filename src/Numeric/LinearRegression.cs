@@ -23,7 +23,7 @@ namespace telmeren.Math.Numeric
             a = b = sumX = sumY = sumXsqr = sumYsqr = sumXY = 0;
             sampleCount = 0;
             if (size > 0) {
-                sampleCount = (long)0;
+                sampleCount = 0;
                 for (long n = 0; n < size; n++) {
                     AddXY(x[n], y[n]);
                 }
@@ -43,24 +43,24 @@ namespace telmeren.Math.Numeric
             sumXsqr += x * x;
             sumYsqr += y * y;
             sumXY += x * y;
-            Init();
+            Calc();
         }
 
 
-        private void Init() {
-            if (sampleCount >= (long)2) {
+        private void Calc() {
+            if (sampleCount >= 2) {
                 if (System.Math.Abs(sampleCount * sumXsqr - sumX * sumX) > float.Epsilon) {
                     b = (sampleCount * sumXY - sumY * sumX) / (sampleCount * sumXsqr - sumX * sumX);
                     a = (sumY - b * sumX) / sampleCount;
 
-                    double SumProd = b * (sumXY - (sumX * sumY / sampleCount));
+                    double explainedSum = b * (sumXY - (sumX * sumY / sampleCount));
                     double squaredSums = sumYsqr - sumY * sumY / sampleCount;
-                    double noExplainedSum = squaredSums - SumProd;
+                    double unexplainedSum = squaredSums - explainedSum;
 
-                    coefD = SumProd / squaredSums;
+                    coefD = explainedSum / squaredSums;
                     coefC = System.Math.Sign(b) * System.Math.Sqrt(coefD);
-                    if (sampleCount > (long)2) {
-                        stdError = System.Math.Sqrt(noExplainedSum / (double)(sampleCount - (long)2));
+                    if (sampleCount > 2) {
+                        stdError = System.Math.Sqrt(unexplainedSum / (sampleCount - 2));
                     } else {
                         stdError = 0;
                     }

@@ -78,10 +78,10 @@ namespace telmeren.Math.Numerics
 					this.a = (this._sumY - (this.b * this._sumX)) / _N;
 
 					// calc residuals
-					double resid = this.b * (this._sumXY - this._sumX * this._sumY / _N),
+					double explainedSum = this.b * (this._sumXY - this._sumX * this._sumY / _N),
 							sumSqrY = this._sumYY - this._sumY * this._sumY / _N,
-							sumResidSqrD = sumSqrY - resid;
-					this.coefD = resid / sumSqrY;
+							sumResidSqrD = sumSqrY - explainedSum;
+					this.coefD = explainedSum / sumSqrY;
 					this.coefC = System.Math.Sign(this.b) * System.Math.Sqrt(coefD);
 					if (_N > 2)
 					{
