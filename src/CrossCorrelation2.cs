@@ -96,10 +96,6 @@ public class CrossCorrelation2
     public double Apply()
     {
         double ret = 0;
-        Average(Image); // Average of image
-        Average(Template); // Average of template
-        Std(Image); // Sigma of image
-        Std(Template); // Sigma of template
 
         // Calculate correlation
         for (var x = 0; x < Image.GetLength(0); x++)
