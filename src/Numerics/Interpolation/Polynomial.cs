@@ -57,13 +57,13 @@ namespace telmeren.Math.Numerics.Interpolation
 			// f(x) = ax^3 + bx^2 + cx + d
 			double f = mCoefficients[0];
 
-			// Initialize a temporary member
-			double _T = value;
+			// The power of value that belongs to the next coefficient
+			double power = value;
 
 			for (int i = 1; i < mCoefficients.Length; i++)
 			{
-				f = f + mCoefficients[i] * _T;
-				_T = _T * value;
+				f = f + mCoefficients[i] * power;
+				power = power * value;
 			}
 
 			return f;
